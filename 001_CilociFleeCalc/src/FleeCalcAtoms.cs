@@ -55,8 +55,8 @@ namespace Ciloci.FleeCalc
 
             if (m_atoms.ContainsKey(strAtom))
             {
-                // The returned expression is not used; when the engine has no expression of that
-                // name, this call can throw before the cached atom is returned.
+                // The returned expression is not used; it is null for a cell that holds a value and
+                // no formula.
                 IExpression e = m_calculationEngine.GetExpression(strAtom);
                 atom = (FleeCalcAtom) m_atoms[strAtom];
             }

@@ -14,6 +14,7 @@ namespace ExpressionConsole
             context.Variables[ "b" ] = 1;
             context.Variables[ "c" ] = 1;
             var result = context.CompileDynamic( associableExpression );
+            System.Console.WriteLine( result.Evaluate() );
         }
     }
 }
