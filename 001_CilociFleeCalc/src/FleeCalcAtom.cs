@@ -37,7 +37,12 @@ namespace Ciloci.FleeCalc
 		
 		#region Atom methods
 
-		public void Clear(){}
+		public void Clear()
+		{
+			m_formula = null;
+			m_entervalue = null;
+			m_value = null;
+		}
 
 		#endregion
 

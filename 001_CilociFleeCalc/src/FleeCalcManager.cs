@@ -92,12 +92,12 @@ namespace Ciloci.FleeCalc
 			return result;
 		}
 		/// <summary>
-		/// The Culture property is passed on, not the culture argument, so a caller cannot override
-		/// the culture for one call.
+		/// The culture argument is passed on to the handlers, so a caller sets the culture for one
+		/// call.
 		/// </summary>
 		public void OnConstructCustomFunction(FleeCustomFunction funcs, CultureInfo culture)
 		{
-			ConstructCustomFunction(funcs, Culture);
+			ConstructCustomFunction(funcs, culture);
 		}
 		/// <summary>
 		/// A host supplies cell values through this event; the returned object is passed on
@@ -153,7 +153,7 @@ namespace Ciloci.FleeCalc
 			set	{ m_autocalc = value; }
 		}
 		/// <summary>
-		/// Stays null until it is set, and OnConstructCustomFunction then passes null to handlers.
+		/// Stays null until it is set.
 		/// </summary>
 		public CultureInfo Culture
 		{
@@ -286,17 +286,21 @@ namespace Ciloci.FleeCalc
 		}
 
 		/// <summary>
-		/// Returns a fresh empty object whatever the input, so a caller gets no result from the
-		/// string.
+		/// Evaluates the formula against the manager's cells; it registers no cell.
 		/// </summary>
 		public object EvalFormula (string strFormula)
 		{
-			return new object();
+			ExpressionContext context = new ExpressionContext();
+			context.CalculationEngine = m_calcEngine;
+			return context.CompileDynamic(strFormula).Evaluate();
 		}
 
+		/// <summary>
+		/// Evaluates a value written in the expression language; it reads no cells.
+		/// </summary>
 		public object EvalValue (string strValue)
 		{
-			return new object();
+			return new ExpressionContext().CompileDynamic(strValue).Evaluate();
 		}
 
 		/// <summary>

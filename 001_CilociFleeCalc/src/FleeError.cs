@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 
 namespace Ciloci.FleeCalc
@@ -13,23 +14,36 @@ namespace Ciloci.FleeCalc
 		FleeErrorValue	m_error;
 		string			m_string;
 
+		/// <summary>
+		/// One description for each FleeErrorValue, in the order of its values.
+		/// </summary>
+		static readonly string[] s_descriptions = { "No error", "Syntax error", "Circular reference",
+			"Type mismatch", "Indefinite result", "Infinite result", "Function error", "Value error",
+			"Custom function error", "Reference error" };
+
 		#endregion
 
 		#region Constructors for Error object
 
 		/// <summary>
-		/// None of these constructors stores its arguments, so Error, GetDesc and ToString give
-		/// default values whichever overload is used.
+		/// A string names a FleeErrorValue, as ToString gives it; a number is its value. Only
+		/// English ships, so the culture changes nothing.
 		/// </summary>
-		public FleeError(){}
-		public FleeError(FleeErrorValue error){}
-		public FleeError(string strError){}
-		public FleeError(string strError, bool bIgnoreCase){}
+		public FleeError():this(FleeErrorValue.InaErrNone){}
+		public FleeError(FleeErrorValue error)
+		{
+			m_error = error;
+			m_string = error.ToString();
+			m_descr = s_descriptions[(int) error];
+		}
+		public FleeError(string strError):this(strError, false){}
+		public FleeError(string strError, bool bIgnoreCase)
+			:this((FleeErrorValue) Enum.Parse(typeof(FleeErrorValue), strError, bIgnoreCase)){}
 		public FleeError(string strError, 
-			bool bIgnoreCase, CultureInfo culture){}
-		public FleeError(int nError){}
-		public FleeError(int nError, CultureInfo culture){}
-		public FleeError(InaCalcException exception){}
+			bool bIgnoreCase, CultureInfo culture):this(strError, bIgnoreCase){}
+		public FleeError(int nError):this((FleeErrorValue) nError){}
+		public FleeError(int nError, CultureInfo culture):this(nError){}
+		public FleeError(InaCalcException exception):this(exception.Error){}
 
 		#endregion
 		

@@ -8,17 +8,6 @@ namespace Ciloci.FleeCalc
 	/// </summary>
 	public class FleeFunctionSet : ArrayList
 	{
-		#region Property declarations
-
-		/// <summary>
-		/// Count reads this field rather than the list's own count, so it stays zero however many
-		/// items are added through ArrayList.
-		/// </summary>
-		int				m_count = 0;
-		FleeFunction	m_func;
-
-		#endregion
-
 		#region Constructors for FunctionSet
 
 		public FleeFunctionSet(){}
@@ -27,32 +16,33 @@ namespace Ciloci.FleeCalc
 		#region FunctionSet properties
 
 		/// <summary>
-		/// Each lookup here returns null or an unassigned field whatever the argument, so callers
-		/// must handle a null result.
+		/// The lookup by id returns null where no function in the set has that id.
 		/// </summary>
 		public FleeFunction get_Func (int i)
 		{
-			FleeFunction func = null;
+			FleeFunction func = (FleeFunction) this[i];
 
 			return func;
 		}
 		public FleeFunction get_Func (string id)
 		{
-			FleeFunction func = null;
-
-			return func;
+			foreach (FleeFunction func in this)
+			{
+				if (func.Id == id) return func;
+			}
+			return null;
 		}
 		public int Count
 		{
-			get { return m_count; }
+			get { return base.Count; }
 		}
 		public FleeFunction Func (string strFuncId)
 		{
-			return m_func;
+			return get_Func(strFuncId);
 		}
 		public FleeFunction Func (int nFunc)
 		{
-			return m_func;
+			return get_Func(nFunc);
 		}
 		#endregion
 	}
