@@ -79,6 +79,7 @@ namespace Tests
 
 			InaCalcException ex = Assert.Throws<InaCalcException>(() => Set(name, formula));
 			Assert.Contains(cause, ex.Message);
+			Assert.Equal(ex.Message, ((System.Exception) ex).Message);
 
 			// The engine keeps the old formulas.
 			m_manager.ReCalc();

@@ -176,6 +176,7 @@ namespace Ciloci.FleeCalc
                 rType == typeof(uint) || 
                 rType == typeof(long) ||
                 rType == typeof(ulong) || 
+                rType == typeof(decimal) ||
                 rType == typeof(float) 
                 )
             { 
@@ -197,7 +198,7 @@ namespace Ciloci.FleeCalc
             { 
                 rValue = FleeValueType.InaValText; 
             }
-            else if (rType == typeof(Nullable)) 
+            else if (rType == null || Nullable.GetUnderlyingType(rType) != null) 
             { 
                 rValue = FleeValueType.inaValEmpty;  
             }

@@ -304,7 +304,7 @@ namespace Ciloci.FleeCalc
 		}
 
 		/// <summary>
-		/// The empty string is passed as the name of the cell to start from.
+		/// The empty string asks the engine to recalculate every cell.
 		/// </summary>
 		public void ReCalc()
 		{

@@ -31,7 +31,7 @@ namespace Ciloci.FleeCalc
 		/// The source string is kept in a private field that hides the base Source, so the
 		/// inherited Source property does not return it.
 		/// </summary>
-		public InaCalcException( string strError, string strSource) 
+		public InaCalcException( string strError, string strSource) : base(strError)
 		{
 			m_message = strError;
 			m_source = strSource;
@@ -45,8 +45,8 @@ namespace Ciloci.FleeCalc
 			get	{ return m_error; }
 		}
 		/// <summary>
-		/// Hides Exception.Message with new-slot semantics: code holding the object as
-		/// System.Exception reads the base message, not strError.
+		/// Hides Exception.Message with new-slot semantics; strError is also handed to the base, so
+		/// code holding the object as System.Exception reads the same message.
 		/// </summary>
 		public string Message
 		{
