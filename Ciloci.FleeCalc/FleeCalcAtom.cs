@@ -120,8 +120,7 @@ namespace Ciloci.FleeCalc
                     // Any failure, including a compile or circular-reference error, is rethrown as
                     // InaCalcException carrying only the message, so the original stack trace and
                     // exception type are lost.
-                    InaCalcException e = new InaCalcException(ex.Message, "Zenrevex.InaCalc.Atom.Formula");
-                    throw (e);
+                    throw new InaCalcException(ex.Message, "Zenrevex.InaCalc.Atom.Formula");
                 }
             }
 		}
@@ -164,7 +163,7 @@ namespace Ciloci.FleeCalc
 
             // A byte is classed as text here, before the number check; this branch makes the later
             // Byte test in the text branch unreachable.
-            if (rType == (typeof(byte))) 
+            if (rType == typeof(byte)) 
             { 
                 rValue = FleeValueType.InaValText;
             }

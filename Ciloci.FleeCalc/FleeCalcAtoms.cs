@@ -20,9 +20,9 @@ namespace Ciloci.FleeCalc
         private FleeCalcAtom m_atom;
         private Ciloci.Flee.CalculationEngine m_calculationEngine;
 
-		public FleeCalcAtoms(Ciloci.Flee.CalculationEngine m) 
+		public FleeCalcAtoms(Ciloci.Flee.CalculationEngine calculationEngine) 
         {
-            m_calculationEngine = m;
+            m_calculationEngine = calculationEngine;
         }
 		#region Atoms properties
 
@@ -57,7 +57,7 @@ namespace Ciloci.FleeCalc
             {
                 // The returned expression is not used; it is null for a cell that holds a value and
                 // no formula.
-                IExpression e = m_calculationEngine.GetExpression(strAtom);
+                m_calculationEngine.GetExpression(strAtom);
                 atom = (FleeCalcAtom) m_atoms[strAtom];
             }
             else

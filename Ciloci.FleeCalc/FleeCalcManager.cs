@@ -71,25 +71,15 @@ namespace Ciloci.FleeCalc
 		/// </summary>
 		public object OnEvalCustomFunction(FleeCustomFunction function, ArrayList argTypes)
 		{
-			object result=null;
-			result = EvalCustomFunction(function, argTypes);
-			return result;
+			return EvalCustomFunction(function, argTypes);
 		}
-		/// <summary>
-		/// When no subscriber is attached, the inaValEmpty default is never returned, because
-		/// invoking the event throws before the assignment.
-		/// </summary>
 		public FleeValueType OnCheckAtom(string strAtom)
 		{
-			FleeValueType result = FleeValueType.inaValEmpty;
-			result = CheckAtom(strAtom);
-			return result;
+			return CheckAtom(strAtom);
 		}
 		public virtual FleeValueType OnCheckCustomFunction(FleeCustomFunction function, ArrayList argTypes)
 		{
-			FleeValueType result = FleeValueType.inaValEmpty;
-			result = CheckCustomFunction(function, argTypes);
-			return result;
+			return CheckCustomFunction(function, argTypes);
 		}
 		/// <summary>
 		/// The culture argument is passed on to the handlers, so a caller sets the culture for one
@@ -105,9 +95,7 @@ namespace Ciloci.FleeCalc
 		/// </summary>
 		public object OnGetAtomValue(string strAtom)
 		{
-			object result = null;
-			result = GetAtomValue(strAtom);
-			return result;
+			return GetAtomValue(strAtom);
 		}
 		#endregion
 

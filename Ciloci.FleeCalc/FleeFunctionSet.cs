@@ -20,9 +20,7 @@ namespace Ciloci.FleeCalc
 		/// </summary>
 		public FleeFunction get_Func (int i)
 		{
-			FleeFunction func = (FleeFunction) this[i];
-
-			return func;
+			return (FleeFunction) this[i];
 		}
 		public FleeFunction get_Func (string id)
 		{
