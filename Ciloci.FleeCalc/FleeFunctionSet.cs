@@ -30,7 +30,7 @@ namespace Ciloci.FleeCalc
 			}
 			return null;
 		}
-		public int Count
+		public new int Count
 		{
 			get { return base.Count; }
 		}

@@ -48,7 +48,7 @@ namespace Ciloci.FleeCalc
 		/// Hides Exception.Message with new-slot semantics; strError is also handed to the base, so
 		/// code holding the object as System.Exception reads the same message.
 		/// </summary>
-		public string Message
+		public new string Message
 		{
 			get	{ return m_message; }
 		}
